@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Zaldelix.Client;
 using MobileGameDemo;
 using UnityEngine;
 using OBBResUpdate;

@@ -1,0 +1,9 @@
+using System;
+
+namespace NetFrame.Tcp
+{
+    public class PublicInfo
+    {
+        public static Func<string, string> GetLauncherStrHandle;
+    }
+}
