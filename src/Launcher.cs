@@ -29,9 +29,9 @@ public class Launcher : MonoBehaviour {
     void MatchBeiJingAndLogo()
     {
         GameObject BeiJing = GameObject.Find("UI Root").transform.FindChild("BeiJing").gameObject;
-        string resName = "Luncher_Loading_" + UnityEngine.Random.Range(1, 5);
         do 
         {
+            string resName = "Luncher_Loading_" + UnityEngine.Random.Range(1, 5);
             BeiJing.GetComponent<UITexture>().mainTexture = Resources.Load(resName) as Texture;
         }
         while(BeiJing.GetComponent<UITexture>().mainTexture == null || BeiJing.GetComponent<UITexture>().mainTexture.name == "BackTexture");
