@@ -11,8 +11,7 @@ public class Launcher : MonoBehaviour {
     const string SDK_JAVA_CLASS = "com.obvatra.sdkconnector.Connector";
 
     public static GameObject GetPrefab(string name) {        
-        GameObject prefab = Resources.Load(string.Format("{0}/{1}", FontTextPropertyMgr.GetLauStr(), name)) as GameObject;
-        return prefab;
+        return Resources.Load(string.Format("{0}/{1}", FontTextPropertyMgr.GetLauStr(), name)) as GameObject;
     }
 
     void Awake()
