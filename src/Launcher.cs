@@ -71,12 +71,9 @@ public class Launcher : MonoBehaviour {
     public void EnterClientOperationFun()
     {
         DontDestroyOnLoad(GameObject.Find("UI Root"));
-        TextAsset msg1 = GameResUpdateMng.OpenTextWithAssetBundle("Client/GameRes/Resources/protobuf-net.bytes");
-        Assembly msg_assembly1 = Assembly.Load(msg1.bytes);
-        TextAsset msg2 = GameResUpdateMng.OpenTextWithAssetBundle("Client/GameRes/Resources/ProtobufSerializer.bytes");
-        Assembly msg_assembly2 = Assembly.Load(msg2.bytes);
-        TextAsset msg3 = GameResUpdateMng.OpenTextWithAssetBundle("Client/GameRes/Resources/Msg.bytes");
-        Assembly msg_assembly3 = Assembly.Load(msg3.bytes);
+        Assembly.Load(GameResUpdateMng.OpenTextWithAssetBundle("Client/GameRes/Resources/protobuf-net.bytes").bytes);
+        Assembly.Load(GameResUpdateMng.OpenTextWithAssetBundle("Client/GameRes/Resources/ProtobufSerializer.bytes").bytes);
+        Assembly.Load(GameResUpdateMng.OpenTextWithAssetBundle("Client/GameRes/Resources/Msg.bytes").bytes);
         TextAsset cli_msg = GameResUpdateMng.OpenTextWithAssetBundle("Client/GameRes/Resources/Client.bytes");
         Assembly cli_assembly = Assembly.Load(cli_msg.bytes);
         Type game_manager_type = cli_assembly.GetType("MobileGameDemo.GameManager");
